@@ -1,0 +1,20 @@
+#region Using
+
+using Assets.Sources.Scripts.Controll;
+using UnityEngine;
+
+#endregion
+
+namespace Assets.Sources.Scripts.Elements
+{
+    /// <summary>
+    /// Plays the snowman sound when this element is pressed.
+    /// </summary>
+    public class ElementSnowMan : ElementEvent
+    {
+        protected override void PlaySound()
+        {
+            MainController.Instance.SoundFxContoll.PlaySnowMan();
+        }
+    }
+}
