@@ -18,6 +18,7 @@ namespace Assets.Sources.Scripts.Animations
 
         public override void InitAnimation()
         {            
+            base.InitAnimation();
             _dx = To.x - From.x;
             _dy = To.y - From.y;
             _dz = To.z - From.z;

@@ -660,6 +660,7 @@ namespace Assets.Sources.Scripts.Controll
 
         public void OnClickScreenEvent()
         {
+            TutorialClickEvent();
         }
 
         /// <summary>

@@ -1,0 +1,10 @@
+namespace Assets.Sources.Scripts.Animations.EasingFunction
+{
+    public enum EasingMode
+    {
+        EaseIn,
+        EaseOut,
+        EaseInOut,
+        EaseOutIn
+    }
+}
