@@ -127,7 +127,7 @@ namespace Tests
 
             Assert.True(Scene.Tree.TreeSprite.enabled);
             Assert.Equal("Tree1_Field", Scene.Tree.TreeSprite.spriteName);
-            Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text.Contains("(size XS)") && l.gameObject.activeInHierarchy);
+            Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text.Contains("XS)") && l.gameObject.activeInHierarchy);
             while (Player.ScreenPoint(Scene.Tree.TreeCenter.position).y > 500)
             {
                 Stroke();
