@@ -147,16 +147,13 @@ namespace UnityEngine
                 if (active)
                 {
                     Awaken(gameObject, behaviour);
+                    continue;
                 }
-                else if (behaviour.Awoken && behaviour.enabled)
+                if (behaviour.Awoken && behaviour.enabled)
                 {
                     Invoke(behaviour, "OnDisable");
-                    StopCoroutines(behaviour);
                 }
-                else
-                {
-                    StopCoroutines(behaviour);
-                }
+                StopCoroutines(behaviour);
             }
         }
 
