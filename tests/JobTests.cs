@@ -79,6 +79,14 @@ namespace Tests
             Assert.Contains("[sound] FxSnowStep1\n[sound] FxSnowStep2", Output.ToString().Replace("\r", ""));
             Player.Up(0);
             Assert.Equal(1, boots.Count(b => b.BootText.spriteName == "Boot2"));
+            Player.Up(2);
+            for (var i = 0; i < 13; i++)
+            {
+                Player.Down(0, 640, 500);
+                Player.Up(0);
+            }
+            Player.Wait(2.1f);
+            Assert.Contains(Object.FindObjectsOfType<BootObject>(), b => b.BootTrack.color.a == 0);
         }
 
         [Fact]
