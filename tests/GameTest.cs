@@ -116,9 +116,7 @@ namespace Tests
 
         protected void Press(Component target)
         {
-            var point = Player.ScreenPoint(target.transform.position);
-            Player.Down(1, point.x, point.y);
-            Player.Up(1);
+            Player.Tap(target.gameObject);
         }
 
         protected void LoseOnMine()

@@ -66,24 +66,26 @@ namespace UnityEngine
                 }
             }
             RunStarts();
-            foreach (var behaviour in LiveBehaviours().Where(b => b.Started).ToArray())
-            {
-                if (IsRunning(behaviour))
-                {
-                    Invoke(behaviour, "Update");
-                }
-            }
+            InvokeStarted("Update");
             ResumeCoroutines(false);
             GUI.Labels.Clear();
+            InvokeStarted("OnGUI");
+            ResumeCoroutines(true);
+            Input.EndFrame();
+        }
+
+        /// <summary>
+        /// Calls the method on every started script that is still running when its turn comes.
+        /// </summary>
+        private static void InvokeStarted(string methodName)
+        {
             foreach (var behaviour in LiveBehaviours().Where(b => b.Started).ToArray())
             {
                 if (IsRunning(behaviour))
                 {
-                    Invoke(behaviour, "OnGUI");
+                    Invoke(behaviour, methodName);
                 }
             }
-            ResumeCoroutines(true);
-            Input.EndFrame();
         }
 
         private static IEnumerable<MonoBehaviour> LiveBehaviours()
