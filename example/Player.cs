@@ -129,12 +129,13 @@ namespace Example
             var text = new StringBuilder();
             foreach (var widget in UnityEngine.Object.FindObjectsOfType<UIWidget>().Where(w => w.enabled && w.color.a > 0 && w.GetType() != typeof(UIWidget)))
             {
-                var center = ScreenPoint(widget.transform.position);
+                var origin = ScreenPoint(widget.transform.position);
                 var scale = widget.transform.lossyScale * (Screen.height / 2f);
                 var width = Math.Abs(widget.width * scale.x);
                 var height = Math.Abs(widget.height * scale.y);
-                var left = center.x - width / 2;
-                var bottom = center.y - height / 2;
+                var bottomLeft = widget.pivot == UIWidget.Pivot.BottomLeft;
+                var left = bottomLeft ? origin.x : origin.x - width / 2;
+                var bottom = bottomLeft ? origin.y : origin.y - height / 2;
                 if (left >= Screen.width || bottom >= Screen.height || left + width <= 0 || bottom + height <= 0)
                 {
                     continue;

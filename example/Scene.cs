@@ -164,6 +164,7 @@ namespace Example
 
             Tree = Create("Tree", field.transform, -width / 4).AddComponent<TreeControll>();
             Tree.TreeSprite = Sprite("TreeSprite", Tree.transform, "Tree1", 100, 100);
+            Tree.TreeSprite.pivot = UIWidget.Pivot.BottomLeft;
             Tree.TreeGo = Tree.TreeSprite.gameObject.AddComponent<LoadByAtlas>();
             Tree.TreeGo.Sprite = Tree.TreeSprite;
             Tree.TreeGo.Path = "Atlas/Tree";
@@ -217,7 +218,7 @@ namespace Example
             GameScore = Label("GameScore", hud.transform, 0, height / 2 - 80);
             GameScoreTree = Label("GameScoreTree", hud.transform, -width / 2 + 200, height / 2 - 80);
             var gameScoreTreeIcon = Sprite("GameScoreTreeIcon", hud.transform, "TreeIcon", 60, 60, -width / 2 + 80, height / 2 - 80).gameObject;
-            StartTree = Sprite("StartTree", hud.transform, "Tree1", 200, 260, 0, -height / 4);
+            StartTree = Sprite("StartTree", bgBot.transform, "Tree1", 200, 260, 0, -height / 4);
             var warning = Widget<UITexture>("Warning", hud.transform, 200, 200);
 
             var rewind = Create("Rewind", panel.transform).AddComponent<RewindController>();

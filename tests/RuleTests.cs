@@ -277,13 +277,24 @@ namespace Tests
         }
 
         [Fact]
-        public void MinesAreReArmedForTheNextRun()
+        public void MinesAreReArmedForTheNextRunAndHiddenWhenPlacedAnew()
         {
             StartGame();
-            LoseOnMine();
+            var mine = ClimbToMine();
+            var point = Example.Player.ScreenPoint(mine.transform.position);
+            Player.Down(0, point.x + 100 * (point.x < 640 ? 1 : -1), point.y);
+            Player.Up(0);
+            Press(mine);
+            Player.Wait(3);
 
             Assert.True(UnityEngine.Object.FindObjectsOfType<MineInfo>().All(m => m.MineClicker.gameObject.activeSelf));
             Assert.False(Scene.Main.ExplosionStarted);
+            Player.Back();
+            while (mine.transform.localPosition.x == -4000)
+            {
+                Stroke();
+            }
+            Assert.False(mine.MineSprite.enabled);
         }
 
         [Fact]

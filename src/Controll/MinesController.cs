@@ -176,6 +176,7 @@ namespace Assets.Sources.Scripts.Controll
                     }
                 } while (overlap);
                 mines[j].transform.localPosition = new Vector3(position, y, 0);
+                mines[j].MineSprite.enabled = false;
             }
         }
     }

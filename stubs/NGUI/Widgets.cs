@@ -4,10 +4,17 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
+    public enum Pivot
+    {
+        Center,
+        BottomLeft
+    }
+
     public int width = 100;
     public int height = 100;
     public int depth;
     public Color color = Color.white;
+    public Pivot pivot = Pivot.Center;
 
     /// <summary>
     /// No anchors here: widgets keep the size and position that they are given.
