@@ -114,6 +114,16 @@ namespace Tests
             });
         }
 
+        /// <summary>
+        /// A touch 100 pixels beside a mine, near enough to reveal it and off its collider.
+        /// </summary>
+        protected void TouchBeside(MineInfo mine)
+        {
+            var point = Player.ScreenPoint(mine.transform.position);
+            Player.Down(0, point.x + 100 * (point.x < 640 ? 1 : -1), point.y);
+            Player.Up(0);
+        }
+
         protected void Press(Component target)
         {
             Player.Tap(target.gameObject);

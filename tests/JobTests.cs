@@ -94,11 +94,9 @@ namespace Tests
         {
             StartGame();
             var mine = ClimbToMine();
-            var point = Player.ScreenPoint(mine.transform.position);
             var score = Scene.GameScore.text.TrimStart('0');
 
-            Player.Down(0, point.x + 100 * (point.x < 640 ? 1 : -1), point.y);
-            Player.Up(0);
+            TouchBeside(mine);
             Assert.True(mine.MineSprite.enabled);
             Press(mine);
             Player.Wait(0.3f);

@@ -281,9 +281,7 @@ namespace Tests
         {
             StartGame();
             var mine = ClimbToMine();
-            var point = Example.Player.ScreenPoint(mine.transform.position);
-            Player.Down(0, point.x + 100 * (point.x < 640 ? 1 : -1), point.y);
-            Player.Up(0);
+            TouchBeside(mine);
             Press(mine);
             Player.Wait(3);
 
