@@ -47,7 +47,7 @@ namespace Assets.Sources.Scripts
                TextureBg.width = (int)sizeBg.x;
             }
 
-            if (RepeatMode)
+            if (RepeatMode && TextureBg.mainTexture != null)
             {
                 // Wrap mode is set on the loaded texture asset itself, so every user of that
                 // texture sees it.

@@ -177,8 +177,8 @@ namespace Assets.Sources.Scripts
             }
 
             var list = AndroidSize;
-            // A screen below every MinSize, such as 400x300, keeps this last, Large profile.
-            var result = list[list.Count - 1];
+            // A screen below every MinSize, such as 400x300, keeps this first, Low profile.
+            var result = list[0];
 
             // Both sides must reach MinSize. For example, 1024x768 fails Large, FullHD and HD on x
             // and matches Medium, while 1280x720 matches HD exactly.

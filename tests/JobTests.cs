@@ -288,6 +288,15 @@ namespace Tests
             var point = Player.ScreenPoint(plus.transform.position);
             Player.Down(0, point.x, point.y);
             Assert.Equal("Design/04_FullHD/Buttons/AllAppsPressed", plus.mainTexture.name);
+
+            var missing = new GameObject("Missing").AddComponent<BgResizer>();
+            missing.Path = "Bg/Missing";
+            missing.RepeatMode = true;
+            missing.IsStatic = true;
+            missing.Depth = 2;
+            Player.Frames(1);
+            Assert.Equal(2, missing.TextureBg.depth);
+            Assert.True(missing.gameObject.isStatic);
         }
 
         [Fact]

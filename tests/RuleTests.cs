@@ -21,7 +21,7 @@ namespace Tests
         [InlineData(1279, 720, "Medium", 1136, 768)]
         [InlineData(1920, 1079, "HD", 1334, 800)]
         [InlineData(720, 1280, "HD", 800, 1334)]
-        [InlineData(400, 300, "Large", 2560, 1600)]
+        [InlineData(400, 300, "Low", 960, 540)]
         [InlineData(480, 320, "Low", 960, 540)]
         public void ScreenProfileIsTheLargestWhoseMinimumFitsBothSides(int width, int height, string profile, int bgWidth, int bgHeight)
         {

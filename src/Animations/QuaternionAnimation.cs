@@ -24,7 +24,7 @@ namespace Assets.Sources.Scripts.Animations
             _dz = To.z - From.z;
             _dw = To.w - From.w;
             IsEnabled = true;
-            if (_timeStateSec > _durationSec || Math.Abs(_dx) + Math.Abs(_dy) + Math.Abs(_dz) + Math.Abs(_dw) < 0)
+            if (_timeStateSec > _durationSec || Math.Abs(_dx) + Math.Abs(_dy) + Math.Abs(_dz) + Math.Abs(_dw) <= 0)
             {
                 IsEnabled = false;
             }

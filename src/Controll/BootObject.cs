@@ -166,12 +166,12 @@ namespace Assets.Sources.Scripts.Controll
         }
 
         /// <summary>
-        /// Example: depth 101 drops by 77 to 24 while every track drops by 75, so relative order is
-        /// kept and the next depth stays just below MinIndexDepth.
+        /// Example: depth 101 drops by 75 to 26 while every track drops by 75, so relative order is
+        /// kept and the next boot still draws above the latest print.
         /// </summary>
         private void CalculateIndexDepth()
         {
-            _indexDepht -= _calcutateIndexDepth + 2;
+            _indexDepht -= _calcutateIndexDepth;
             foreach (var boot in _boots)
             {
                 boot.BootTrack.depth -= _calcutateIndexDepth;

@@ -233,7 +233,7 @@ namespace Assets.Sources.Scripts.Controll
           cDelta = 0;
         }
         
-        if (_touchFirstID != null)
+        if (touches[0].fingerId == _touchFirstID)
         {
           _lastPositionYFirst = touches[0].position.y;
         }
